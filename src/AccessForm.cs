@@ -1,0 +1,7 @@
+using System.IO.Ports;
+using System.Drawing.Drawing2D;
+
+using System.Windows.Forms;
+
+namespace Calvelin.Scaner.SS {
+}

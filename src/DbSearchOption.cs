@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+
+namespace Calvelin.Scaner.SS
+{
+	/// <summary>
+	/// 通常サーチ(9.0)
+	/// </summary>
+	public class DbSearchOption : ParamDb_Node
+	{
+		public DelayItem Dlay;
+		public CheckBoxItem ToneSearch;
+		public CheckBoxItem PagerScreen;
+
+		public DbSearchOption(ParamDb_Node parent)
+			: base(parent)
+		{
+            Sdbn_Level = SDBN_LEVEL.Root;
+			Dlay = new DelayItem(this);
+			ToneSearch = new CheckBoxItem(this, "CTCSS/DCS Search", true);
+			PagerScreen = new CheckBoxItem(this, "Pager Screen", true);
+			CommandTag = "GeneralSearch";
+			FileItems = new ItemClass[] { Dlay, ToneSearch, PagerScreen };
+			SioCommand = "SCO";
+			SioItems = new ItemClass[] { Dlay, ToneSearch, PagerScreen };
+		}
+
+		public override List<string> GetFileItemTags()
+		{
+			List<string> TagList = new List<string>();
+			TagList.Add(CommandTag);
+			return TagList;
+		}
+	}
+}

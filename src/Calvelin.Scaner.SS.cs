@@ -83,6 +83,16 @@ namespace Calvelin.Scaner.SS
             table = VolumeList.GetParameterTable();
         }
     }
+    public class BatteryChargeItem : ListItem
+    {
+        public BatteryChargeItem(ParamDb_Node owner)
+            : base(owner)
+        {
+            TitleName = "Battery Charge Time";
+            DefaultIndex = 13;
+            table = BatteryChargetList.GetParameterTable();
+        }
+    }
     static class VolumeList
     {
         public static ParameterTable[] GetParameterTable()

@@ -82,7 +82,6 @@ namespace Calvelin.Scaner.SS
                     PortName = CurrentPortName;
                     break;
                 }
-                Worker.ReportProgress(0, new Report(Stage++));
             }
             if (string.IsNullOrEmpty(PortName))
             {

@@ -93,7 +93,7 @@ def main():
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
     master, slave = os.openpty()
     tty.setraw(slave)
-    if os.path.lexists(link):
+    if os.path.islink(link):
         os.remove(link)
     os.symlink(os.ttyname(slave), link)
     print("UBC126AT stand-in on " + link, flush=True)

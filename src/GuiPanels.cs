@@ -164,7 +164,7 @@ namespace Calvelin.Scaner.SS
 
 		private void Grid_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
 		{
-			if (!bLoading && e.RowIndex >= 0 && Grid.IsCurrentCellDirty
+			if (!bLoading && e.RowIndex >= 0
 				&& !Rows[e.RowIndex][e.ColumnIndex].IsValidated(Convert.ToString(e.FormattedValue)))
 			{
 				e.Cancel = true;

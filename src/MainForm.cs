@@ -54,7 +54,6 @@ namespace Calvelin.Scaner.SS
             DbCustomSearch custom = Database.CustomSearch;
             ChannelDb channels = Database.ChannelDatabase;
             hpdbCFrequency first = channels.GetChannel(0);
-            Tabs.TabPages.Clear();
             Panels.Clear();
             AddEditor("Global", new GuiSettingsPanel(global.FileItems));
             AddEditor("Service Search", new GuiSettingsPanel(new ItemClass[] { Database.ServiceSearch.Services }));
@@ -70,10 +69,18 @@ namespace Calvelin.Scaner.SS
 
         private void AddEditor(string title, GuiGridPanelBase panel)
         {
-            TabPage page = new TabPage(title);
+            // the pages stay and their editors are replaced: Mono fails to remove a selected page
+            if (Tabs.TabPages.Count == Panels.Count)
+            {
+                Tabs.TabPages.Add(title);
+            }
+            TabPage page = Tabs.TabPages[Panels.Count];
+            if (page.Controls.Count > 0)
+            {
+                page.Controls[0].Dispose();
+            }
             panel.Dock = DockStyle.Fill;
             page.Controls.Add(panel);
-            Tabs.TabPages.Add(page);
             Panels.Add(panel);
             panel.SetToControl();
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -67,21 +68,17 @@ namespace Calvelin.Scaner.SS
 		public override void WriteToTarget(BackgroundWorker worker, DoWorkEventArgs e, Remote rmt)
 		{
 			base.WriteToTarget(worker, e, rmt);
-			for (int i = 0; i < DEFINE.NumberOfScanChannels; i++)
-			{
-				if (worker.CancellationPending)
-				{
-					e.Cancel = true;
-					return;
-				}
-				GetChannel(i).WriteToTarget(worker, e, rmt);
-				worker.ReportProgress((i + 1) * 100 / DEFINE.NumberOfScanChannels);
-			}
+			ForEachChannel(worker, e, channel => channel.WriteToTarget(worker, e, rmt));
 		}
 
 		public override void ReadFromTarget(BackgroundWorker worker, DoWorkEventArgs e, Remote rmt)
 		{
 			base.ReadFromTarget(worker, e, rmt);
+			ForEachChannel(worker, e, channel => channel.ReadFromTarget(worker, e, rmt));
+		}
+
+		private void ForEachChannel(BackgroundWorker worker, DoWorkEventArgs e, Action<hpdbCFrequency> access)
+		{
 			for (int i = 0; i < DEFINE.NumberOfScanChannels; i++)
 			{
 				if (worker.CancellationPending)
@@ -89,7 +86,7 @@ namespace Calvelin.Scaner.SS
 					e.Cancel = true;
 					return;
 				}
-				GetChannel(i).ReadFromTarget(worker, e, rmt);
+				access(GetChannel(i));
 				worker.ReportProgress((i + 1) * 100 / DEFINE.NumberOfScanChannels);
 			}
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -49,10 +50,14 @@ namespace UBC126AT_SS.Tests
             Directory.Delete(Folder, true);
         }
 
-        static object Run(ProgressBox form)
+        // the stages that the job reported
+        readonly List<int> Stages = new List<int>();
+
+        object Run(ProgressBox form)
         {
             BackgroundWorker worker = new BackgroundWorker();
             worker.WorkerReportsProgress = true;
+            worker.ProgressChanged += (sender, progress) => { if (progress.UserState is Report) Stages.Add(((Report)progress.UserState).Stage); };
             DoWorkEventArgs e = new DoWorkEventArgs(null);
             form.AsynchronizeMain(worker, e);
             return e.Result;
@@ -112,6 +117,7 @@ namespace UBC126AT_SS.Tests
             SearchSerialPortForm search = new SearchSerialPortForm(new[] { Path.Combine(Folder, "ttyUSB9"), Link });
             Assert.Null(Run(search));
             Assert.Equal(Link, search.PortName);
+            Assert.Equal(new[] { 0, 1, 2 }, Stages);
         }
 
         [Fact]

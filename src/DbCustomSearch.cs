@@ -55,12 +55,16 @@ namespace Calvelin.Scaner.SS
 		}
 
 		// one line a range: its status, lower and upper; a range's index comes from its place
+		private ItemClass[] FileRow(int i)
+		{
+			return new ItemClass[] { Ranges.bands[i], Lower[i], Upper[i] };
+		}
+
 		public override void ReadFile(string CmdTag, string[] Parameter)
 		{
 			if (RangesRead < DEFINE.NumberOfCustomRanges)
 			{
-				FileItems = new ItemClass[] { Ranges.bands[RangesRead], Lower[RangesRead], Upper[RangesRead] };
-				RangesRead++;
+				FileItems = FileRow(RangesRead++);
 				base.ReadFile(CmdTag, Parameter);
 			}
 		}
@@ -69,7 +73,7 @@ namespace Calvelin.Scaner.SS
 		{
 			for (int i = 0; i < DEFINE.NumberOfCustomRanges; i++)
 			{
-				FileItems = new ItemClass[] { Ranges.bands[i], Lower[i], Upper[i] };
+				FileItems = FileRow(i);
 				base.WriteFile(hFile);
 			}
 		}

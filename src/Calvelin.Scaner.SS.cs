@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Calvelin.Scaner.SS
 {
     #region ListItems
-    static class BatteryChargetList
+    static class BatteryChargeList
     {
         public static ParameterTable[] GetParameterTable()
         {
@@ -90,7 +90,7 @@ namespace Calvelin.Scaner.SS
         {
             TitleName = "Battery Charge Time";
             DefaultIndex = 13;
-            table = BatteryChargetList.GetParameterTable();
+            table = BatteryChargeList.GetParameterTable();
         }
     }
     static class VolumeList
@@ -166,10 +166,10 @@ namespace Calvelin.Scaner.SS
         {
             TitleName = "Priority Scan";
             DefaultIndex = 0;
-            table = PriorityScantList.GetParameterTable();
+            table = PriorityScanList.GetParameterTable();
         }
     }
-    static class PriorityScantList
+    static class PriorityScanList
     {
         public static ParameterTable[] GetParameterTable()
         {
@@ -187,11 +187,11 @@ namespace Calvelin.Scaner.SS
 
 
     /// <summary>
-    /// CcModetem
+    /// CcModeItem
     /// </summary>
-    public class CcModetem : ListItem
+    public class CcModeItem : ListItem
     {
-        public CcModetem(ParamDb_Node owner)
+        public CcModeItem(ParamDb_Node owner)
             : base(owner)
         {
             TitleName = "Close Call Mode";

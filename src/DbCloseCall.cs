@@ -9,7 +9,7 @@ namespace Calvelin.Scaner.SS
 	/// </summary>
 	public class DbCloseCall : ParamDb_Node
 	{
-		public CcModetem ccMode;
+		public CcModeItem ccMode;
 		public CcAlertToneItem ccAlertTone;
 		public CcAlertLightItem ccAlertLight;
 		public CcHitScanItem ccHitScan;
@@ -19,7 +19,7 @@ namespace Calvelin.Scaner.SS
 			: base(parent)
 		{
             Sdbn_Level = SDBN_LEVEL.Root;
-			ccMode = new CcModetem(this);
+			ccMode = new CcModeItem(this);
 			ccAlertTone = new CcAlertToneItem(this);
 			ccAlertLight = new CcAlertLightItem(this);
 			ccHitScan = new CcHitScanItem(this);

@@ -7,7 +7,7 @@ namespace Calvelin.Scaner.SS
 	/// </summary>
 	public class DbSearchOption : ParamDb_Node
 	{
-		public DelayItem Dlay;
+		public DelayItem Delay;
 		public CheckBoxItem ToneSearch;
 		public CheckBoxItem PagerScreen;
 
@@ -15,13 +15,13 @@ namespace Calvelin.Scaner.SS
 			: base(parent)
 		{
             Sdbn_Level = SDBN_LEVEL.Root;
-			Dlay = new DelayItem(this);
+			Delay = new DelayItem(this);
 			ToneSearch = new CheckBoxItem(this, "CTCSS/DCS Search", true);
 			PagerScreen = new CheckBoxItem(this, "Pager Screen", true);
 			CommandTag = "GeneralSearch";
-			FileItems = new ItemClass[] { Dlay, ToneSearch, PagerScreen };
+			FileItems = new ItemClass[] { Delay, ToneSearch, PagerScreen };
 			SioCommand = "SCO";
-			SioItems = new ItemClass[] { Dlay, ToneSearch, PagerScreen };
+			SioItems = new ItemClass[] { Delay, ToneSearch, PagerScreen };
 		}
 
 		public override List<string> GetFileItemTags()

@@ -74,7 +74,7 @@ namespace UBC126AT_SS.Tests
             Database.CustomSearch.Ranges.bands[0].Value = false;
             Database.CloseCall.ccMode.FromGui("Pri");
             Database.CloseCall.ccBands.bands[0].Value = false;
-            Database.GeneralSearch.Dlay.FromGui("-5sec");
+            Database.GeneralSearch.Delay.FromGui("-5sec");
             Database.SearchLockouts.FrequenciesList.Add(new FrequencyItem(Database.SearchLockouts) { Value = 155000000 });
             Database.SearchLockouts.FrequenciesList.Add(new FrequencyItem(Database.SearchLockouts) { Value = 851012500 });
             Database.ChannelDatabase.BankList[6].Status.Value = false;
@@ -101,7 +101,7 @@ namespace UBC126AT_SS.Tests
             Assert.False(Database.CustomSearch.Ranges.bands[0].Value);
             Assert.Equal("Pri", Database.CloseCall.ccMode.ToString());
             Assert.False(Database.CloseCall.ccBands.bands[0].Value);
-            Assert.Equal("-5sec", Database.GeneralSearch.Dlay.ToString());
+            Assert.Equal("-5sec", Database.GeneralSearch.Delay.ToString());
             Assert.Equal(new uint[] { 155000000, 851012500 }, Database.SearchLockouts.FrequenciesList.ConvertAll(f => f.Value));
             Assert.False(Database.ChannelDatabase.BankList[6].Status.Value);
             channel = Database.ChannelDatabase.GetChannel(321);

@@ -4,8 +4,8 @@ namespace Calvelin.Scaner.SS
     {
         public IdItem(ParamDb_Node owner) : base(owner) 
         {
-            MinValue = 1;
-            MaxValue = 500;
+            MinValue = DEFINE.MinChannelIndex;
+            MaxValue = DEFINE.MaxChannelIndex;
         }
         public override void FromFile(string sz)
         {

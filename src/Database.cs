@@ -7,7 +7,7 @@ using System.ComponentModel;
 namespace Calvelin.Scaner.SS
 {
 	//----------------------------------------------------------
-	// Frequency Input Item (Toneless) (10.1)
+	// Frequency Input Item (Toneless)
 	//----------------------------------------------------------
 	public class FrequencyItem : ItemClass
 	{
@@ -189,10 +189,10 @@ namespace Calvelin.Scaner.SS
 		// Close Call
 		public static DbCloseCall CloseCall;
 
-		// 通常サーチ(9.0)
+		// 通常サーチ
 		public static DbSearchOption GeneralSearch;
 
-		// サーチ・ロックアウト周波数(9.0)
+		// サーチ・ロックアウト周波数
 		public static DbSearchLockoutList SearchLockouts;
 
 		public static void Clear()

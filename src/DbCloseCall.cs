@@ -5,7 +5,7 @@ using System.IO;
 namespace Calvelin.Scaner.SS
 {
 	/// <summary>
-	/// Close Call (9.6)
+	/// Close Call
 	/// </summary>
 	public class DbCloseCall : ParamDb_Node
 	{

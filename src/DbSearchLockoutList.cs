@@ -7,7 +7,7 @@ using System.Linq;
 namespace Calvelin.Scaner.SS
 {
 	/// <summary>
-	/// サーチ・ロックアウト周波数(9.0)
+	/// サーチ・ロックアウト周波数
 	/// </summary>
 	public class DbSearchLockoutList : ParamDb_Node
 	{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Calvelin.Scaner.SS
 {
 	/// <summary>
-	/// 通常サーチ(9.0)
+	/// 通常サーチ
 	/// </summary>
 	public class DbSearchOption : ParamDb_Node
 	{

@@ -254,8 +254,7 @@ namespace Calvelin.Scaner.SS
 
         public override string ToRmtString()
         {
-            System.Text.StringBuilder sb
-                = new System.Text.StringBuilder();
+            StringBuilder sb = new StringBuilder();
             foreach (CheckBoxItem b in bands)
             {
                 sb.Append(b.ToRmtString());

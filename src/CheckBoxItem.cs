@@ -20,7 +20,7 @@ namespace Calvelin.Scaner.SS
         }
         public bool Value
         {
-            get { return (value == 0) ? false : true; }
+            get { return value != 0; }
             set
             {
                 if (value) this.value = 1;

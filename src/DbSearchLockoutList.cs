@@ -122,8 +122,7 @@ namespace Calvelin.Scaner.SS
 			SioCommand = "LOF";
 			foreach (var r in FrequenciesList)
 			{
-				ItemClass[] a = new ItemClass[] { r };
-				SioItems = a;
+				SioItems = new ItemClass[] { r };
 				base.WriteToTarget(worker, e, rmt);
 				pp++;
 
@@ -144,8 +143,7 @@ namespace Calvelin.Scaner.SS
 			{
 				FrequencyItem temp = new FrequencyItem(this);
 				SioCommand = "GLF";
-				ItemClass[] a = new ItemClass[] { temp };
-				SioItems = a;
+				SioItems = new ItemClass[] { temp };
 				ReceiveFromTarget(rmt, SioCommand, SioItems);
 				if (!FrequencyLib.IsValidated(temp.Value, false))
 				{

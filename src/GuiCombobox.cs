@@ -46,7 +46,7 @@ namespace Calvelin.Scaner.SS
 
 		public void GetFormControl()
 		{
-			item.FromGui(control.Text.ToString());
+			item.FromGui(control.Text);
 		}
 
 		private void EventValidating(object sender, System.ComponentModel.CancelEventArgs e)

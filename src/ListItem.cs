@@ -101,8 +101,7 @@ namespace Calvelin.Scaner.SS
         }
         public override int GetWidth()
         {
-            string szMax = TitleName;
-            int ret = szMax.Length;
+            int ret = TitleName.Length;
             foreach (ParameterTable a in table)
             {
                 string sz = a.szDisp;

@@ -78,7 +78,7 @@ namespace Calvelin.Scaner.SS
                 }
                 if (ModelName == DEFINE.BuyerName)
                 {
-                    Worker.ReportProgress(0, new Report((PortNames.Length)));
+                    Worker.ReportProgress(0, new Report(PortNames.Length));
                     PortName = CurrentPortName;
                     break;
                 }

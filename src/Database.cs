@@ -36,10 +36,8 @@ namespace Calvelin.Scaner.SS
 		public override string ToString()
 		{
 			uint Mhz = Frequency / 1000000;
-			uint uu = (Frequency % 1000000) / 100;
-			string sz = string.Format("{0:D}.{1:D4}", Mhz, uu);
-
-			return sz;
+			uint Fraction = (Frequency % 1000000) / 100;
+			return string.Format("{0:D}.{1:D4}", Mhz, Fraction);
 		}
 
 		public override string ToFileString()
@@ -101,16 +99,16 @@ namespace Calvelin.Scaner.SS
 
 		public override bool FromGui(string sz)
 		{
-			decimal z;
+			decimal mhz;
 
-			if (decimal.TryParse(sz, out z))
+			if (decimal.TryParse(sz, out mhz))
 			{
-				uint ff = FrequencyLib.ToUInt32(z);
-				if (FrequencyLib.IsValidated(ff, Accept0MHz))
+				uint freq = FrequencyLib.ToUInt32(mhz);
+				if (FrequencyLib.IsValidated(freq, Accept0MHz))
 				{
-					if (Frequency != ff)
+					if (Frequency != freq)
 					{
-						Frequency = ff;
+						Frequency = freq;
 						owner.Modified = true;
 					}
 

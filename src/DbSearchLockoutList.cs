@@ -116,21 +116,21 @@ namespace Calvelin.Scaner.SS
 		public override void WriteToTarget(BackgroundWorker worker, DoWorkEventArgs e, Remote rmt)
 		{
 			int n = FrequenciesList.Count;
-			int p = 0;
-			int pp = 0;
+			int reported = 0;
+			int sent = 0;
 
 			SioCommand = "LOF";
 			foreach (var r in FrequenciesList)
 			{
 				SioItems = new ItemClass[] { r };
 				base.WriteToTarget(worker, e, rmt);
-				pp++;
+				sent++;
 
-				int ppp = (pp * 1000 / n + 5) / 10;
-				if (ppp != p)
+				int percent = (sent * 1000 / n + 5) / 10;
+				if (percent != reported)
 				{
-					p = ppp;
-					worker.ReportProgress(p);
+					reported = percent;
+					worker.ReportProgress(reported);
 				}
 			}
 		}
